@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Animator state behaviour with no overrides, so it does nothing itself.
+/// </summary>
+public class BulletDestroy : StateMachineBehaviour
+{
+}

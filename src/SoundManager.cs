@@ -1,0 +1,73 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.Audio;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
+
+/// <summary>
+/// Plays each sound on its own AudioSource added to this object and removes the source when it
+/// finishes.
+/// </summary>
+public class SoundManager : MonoBehaviour {
+	public static SoundManager instance = null;
+	public AudioMixerGroup SFXMixer;
+
+	void Awake () {
+		instance = this;
+	}
+
+	public AudioSource PlaySFX(AudioClip sfx,float volume = 1.0f,string name = "")
+	{
+		// A fresh source per call lets sounds overlap.
+		AudioSource temp = gameObject.AddComponent<AudioSource>();
+
+		temp.outputAudioMixerGroup = SFXMixer;
+		temp.clip = sfx;
+		temp.volume = volume;
+		temp.name = name;
+		// Random pitch between half and normal varies repeated sounds.
+		temp.pitch = Random.Range (.5f,1f);
+			
+		temp.Play();
+		StartCoroutine(StopSound(temp));
+		return temp;
+	}
+
+	public IEnumerator StopSound(AudioSource source)
+	{
+		while(source.isPlaying)
+		{
+			yield return new WaitForSeconds(.1f);
+		}
+		Destroy(source);
+	}
+
+	/// <summary>
+	/// Destroys every source whose name matches, so several sounds sharing a name all stop.
+	/// </summary>
+	public void StopSound(string name)
+	{
+		List<AudioSource> tempList = new List<AudioSource>();
+		GetComponents(tempList);
+		foreach(AudioSource tempSource in tempList)
+		{
+			if(tempSource.name == name)
+				Destroy(tempSource);
+		}
+	}
+
+	/// <summary>
+	/// Checks only the first source with a matching name.
+	/// </summary>
+	public bool IsPlaying(string name)
+	{
+		List<AudioSource> tempList = new List<AudioSource>();
+		GetComponents(tempList);
+		foreach(AudioSource tempSource in tempList)
+		{
+			if(tempSource.name == name)
+				return tempSource.isPlaying;
+		}
+		return false;
+	}
+}
