@@ -79,7 +79,7 @@ public static class Scenes
         shot.AddComponent<Animator>();
         shot.AddComponent<Rigidbody2D>();
 
-        GameObject player = Box(Obj("Player", tag: "Player"), 1, 1);
+        GameObject player = Box(Obj("Player", tag: "Player"), .6f, .6f);
         player.AddComponent<SpriteRenderer>();
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
@@ -105,7 +105,7 @@ public static class Scenes
         GameObject background = Obj("Background");
         background.AddComponent<BackgroundScroll>().scrollSpeed = .02f;
         Obj("Switchpoint", 10, 0, Obj("Background_1", 0, 0, background));
-        Obj("Background_2", 20, 0, background);
+        Obj("Switchpoint", 10, 0, Obj("Background_2", 20, 0, background));
 
         // Walls at the view's sides: an enemy crosses the right one coming in and is destroyed
         // leaving by the left one; enemy shots end in the zones beyond them.
@@ -124,17 +124,17 @@ public static class Scenes
         bossStats.bossFatherObject = boss;
         EnemyBossShootingBehaviour bossShooting = body.AddComponent<EnemyBossShootingBehaviour>();
         bossShooting.possibleProjectiles = new[] { BossShot(-1, false), BossShot(1, true) };
-        bossShooting.bossLifeTime = 30;
+        bossShooting.bossLifeTime = 20;
         bossShooting.attackStartDelay = 2;
         EnemyBossMovement bossMovement = boss.AddComponent<EnemyBossMovement>();
         bossMovement.enemyShootingBehaviour = body;
-        bossMovement.timeBeforeBossActivation = 40;
+        bossMovement.timeBeforeBossActivation = 20;
 
         GameObject spawner = Obj("Spawn Manager", 11, 0, tag: "Spawn Manager");
         SpawnManager spawning = spawner.AddComponent<SpawnManager>();
         spawning.enemy = Enemy();
         spawning.spawnRange = 4;
-        spawning.spawnRate = 4;
+        spawning.spawnRate = 5;
         GameObject gameManager = Obj("GameManager");
         gameManager.AddComponent<GameManager>().spawner = spawner.AsPrefab();
         Obj("Loader").AddComponent<Loader>().gameManager = gameManager.AsPrefab();
@@ -175,7 +175,7 @@ public static class Scenes
         enemy.AddComponent<EnemyStats>().enemyLifepoints = 2;
         EnemyShootingBehaviour shooting = enemy.AddComponent<EnemyShootingBehaviour>();
         shooting.projectile = triple.AsPrefab();
-        shooting.shotDelay = 3;
+        shooting.shotDelay = 4;
         shooting.shootTowardPlayer = true;
         return enemy.AsPrefab();
     }
