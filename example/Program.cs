@@ -1,6 +1,6 @@
 // The engine's part: loads a scene and runs the game frame by frame on typed input, one line at a
-// time: "SECONDS [WORD ...]" holds each WORD as a button for that much game time, or clicks the
-// button object NAME for "click:NAME".
+// time: "SECONDS [WORD ...] [click:NAME]" holds each WORD as a button for that much game time, and
+// first clicks the button object NAME (the rest of the line) once.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -18,9 +18,11 @@ public static class Program
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null)
         {
-            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            int click = line.Contains("click:") ? line.IndexOf("click:") : line.Length;
+            string[] words = line.Substring(0, click).Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length > 0 && float.TryParse(words[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
             {
+                Click(line.Substring(click).Replace("click:", "").Trim());
                 Run(seconds, words.Skip(1).ToArray());
             }
         }
@@ -30,17 +32,19 @@ public static class Program
         }
     }
 
-    public static void Run(float seconds, params string[] words)
+    // An inactive or non-interactable button takes no click.
+    static void Click(string name)
     {
-        foreach (string word in words.Where(w => w.StartsWith("click:")))
+        Button button = GameObject.Find(name)?.GetComponent<Button>();
+        if (button && button.interactable)
         {
-            Button button = GameObject.Find(word.Substring(6))?.GetComponent<Button>();
-            if (button && button.interactable)
-            {
-                button.onClick();
-            }
+            button.onClick();
         }
-        Input.Hold(words.Where(w => !w.StartsWith("click:")).ToArray());
+    }
+
+    static void Run(float seconds, string[] buttons)
+    {
+        Input.Hold(buttons);
         for (int frame = 0; frame < Math.Round(seconds / Time.deltaTime) && !Application.hasQuit; frame++)
         {
             Engine.Step();

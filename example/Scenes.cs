@@ -88,7 +88,9 @@ public static class Scenes
         gun.shootAudio = new AudioClip { length = .3f };
         gun.projectileScale = Vector3.one;
         gun.shotDelayMemory = .25f;
-        player.AddComponent<RageManager>().rageIncrement = 2;
+        RageManager rage = player.AddComponent<RageManager>();
+        rage.rageIncrement = 2;
+        rage.cooling = 3;
         player.AddComponent<HealthManager>();
         player.AddComponent<PlayerController>().hitSfx = new AudioClip { length = .5f };
 

@@ -51,9 +51,10 @@ public class JobTests
         Play.Load("Level");
         RageManager rage = RageManager.instance;
         Play.Frames(1);
-        Assert.Equal(-1, rage.currentRage, 3);
+        Assert.Equal(-rage.cooling, rage.currentRage, 3);
         Play.Frames(1, "Fire1");
-        Assert.Equal(-1.02f + rage.rageIncrement * Play.All<Projectile>().Length, rage.currentRage, 3);
+        // The first shot leaves the cooled rage negative, and it snaps to 0 while shooting.
+        Assert.Equal(rage.rageIncrement * (Play.All<Projectile>().Length - 1), rage.currentRage, 3);
         rage.currentRage = 80;
         float score = rage.Score;
         Play.Frames(1);
@@ -200,7 +201,7 @@ public class JobTests
         Play.Enemy(-6, 0).GetComponent<EnemyMovement>().movementSpeed = 0;
         Play.Frames(.02f);
         Assert.Equal(2, health.currentHealth);
-        Assert.Equal(0, RageManager.instance.currentRage, 1);
+        Assert.Equal(-RageManager.instance.cooling * Time.deltaTime, RageManager.instance.currentRage, 3);
         Assert.Contains(SoundManager.instance.GetComponentsInChildren<AudioSource>(), s => s.clip == hero.GetComponent<PlayerController>().hitSfx);
         Assert.False(hero.GetComponent<SpriteRenderer>().enabled);
         Play.Frames(.1f);
