@@ -16,9 +16,9 @@ public class BackgroundScroll : MonoBehaviour
 
     private void Start()
     {
-        firstBackground = base.gameObject.transform.Find("Background_1").gameObject;
+        firstBackground = gameObject.transform.Find("Background_1").gameObject;
         switchCheck = firstBackground.transform.Find("Switchpoint");
-        secondBackground = base.gameObject.transform.Find("Background_2").gameObject;
+        secondBackground = gameObject.transform.Find("Background_2").gameObject;
         startPosition1 = firstBackground.transform.position;
         startPosition2 = secondBackground.transform.position;
     }

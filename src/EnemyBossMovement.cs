@@ -38,7 +38,7 @@ public class EnemyBossMovement : MonoBehaviour
     {
         if (bossIsActive)
         {   //  Body Activation
-            base.gameObject.transform.Find("EnemyBody").GetComponent<Collider2D>().enabled = true;
+            gameObject.transform.Find("EnemyBody").GetComponent<Collider2D>().enabled = true;
             //  Special Movements
             if (enemyShootingBehaviour.gameObject.GetComponent<EnemyBossShootingBehaviour>().attackIndex1_mustMove)
             {
@@ -69,7 +69,7 @@ public class EnemyBossMovement : MonoBehaviour
                 movementSpeed = movementSpeedMemory;
             }
             //  Basic Movement
-            if (xPositionInScene > base.gameObject.transform.position.x)
+            if (xPositionInScene > gameObject.transform.position.x)
             {
                 float move = movementSpeed * Time.deltaTime;
                 transform.Translate(move, 0, 0);
@@ -82,7 +82,7 @@ public class EnemyBossMovement : MonoBehaviour
         }
         else
         {   //  Body Activation
-            base.gameObject.transform.Find("EnemyBody").GetComponent<Collider2D>().enabled = false;
+            gameObject.transform.Find("EnemyBody").GetComponent<Collider2D>().enabled = false;
             timeBeforeBossActivation -= Time.deltaTime;
             if (timeBeforeBossActivation <= 0)
             {

@@ -72,7 +72,7 @@ public class EnemyBossProjectileMovement : MonoBehaviour
         {   //  Destroy
             // The child is destroyed explicitly along with the root after the 6 second lifetime.
             Destroy(projectileBody.gameObject);
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

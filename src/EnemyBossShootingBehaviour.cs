@@ -46,7 +46,7 @@ public class EnemyBossShootingBehaviour : MonoBehaviour
             // the boss and can end the level.
             if (bossLifeTime <= 0)
             {
-                base.gameObject.GetComponent<EnemyStats>().enemyLifepoints = -10000;
+                gameObject.GetComponent<EnemyStats>().enemyLifepoints = -10000;
             }
             //  Attacks
             if (attackStartDelay > 0)
@@ -104,7 +104,7 @@ public class EnemyBossShootingBehaviour : MonoBehaviour
                     else
                     {
                         // Fired at z -90 regardless of the player, while the boss is moving.
-                        GameObject tmp = Instantiate(possibleProjectiles[actualAttackIndex], transform.position, Quaternion.Euler(0, 0, -90));
+                        Instantiate(possibleProjectiles[actualAttackIndex], transform.position, Quaternion.Euler(0, 0, -90));
                         attackIndex1_ShotDelay = attackIndex1_ShotDelayMemory;
                     }
                 }

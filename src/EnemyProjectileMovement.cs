@@ -50,7 +50,7 @@ public class EnemyProjectileMovement : MonoBehaviour
         {   //  Destroy
             // Only the root is destroyed here, so TriProjectileBaseDeletion relies on children
             // being destroyed with it.
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

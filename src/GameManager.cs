@@ -58,7 +58,7 @@ public class GameManager : MonoBehaviour
             quitButton = GameObject.Find("Quit Button");
         }
 
-        levelText = GameObject.Find("Level Text").GetComponent<Text>(); ;
+        levelText = GameObject.Find("Level Text").GetComponent<Text>();
         player.GetComponent<PlayerController>().canMove = false;
         player.transform.position = new Vector2(-6, 0);
         player.GetComponentInChildren<GunHead>().enabled = true;
@@ -90,7 +90,7 @@ public class GameManager : MonoBehaviour
         player.GetComponentInChildren<GunHead>().StopShooting();
         player.GetComponentInChildren<GunHead>().enabled = false;
         gameOver = true;
-        levelText.text = ""+"Game Over";
+        levelText.text = "Game Over";
         Invoke("RestartGame", 2.0f);
     }
     public void LevelEnded()
