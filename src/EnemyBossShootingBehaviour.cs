@@ -71,8 +71,8 @@ public class EnemyBossShootingBehaviour : MonoBehaviour
                         }
                         else
                         {
-                            GameObject tmp = Instantiate(possibleProjectiles[actualAttackIndex], transform.position, transform.rotation);
-                            ShootTowardPlayer(tmp);
+                            GameObject newProjectile = Instantiate(possibleProjectiles[actualAttackIndex], transform.position, transform.rotation);
+                            ShootTowardPlayer(newProjectile);
                             attackIndex0_ShotDelay = attackIndex0_ShotDelayMemory;
                             attackIndex0_ActualRepetition++;
                         }

@@ -31,16 +31,16 @@ public class EnemyShootingBehaviour : MonoBehaviour
             }
             else
             {
-                GameObject tmp = Instantiate(projectile, transform.position, transform.rotation);
+                GameObject newProjectile = Instantiate(projectile, transform.position, transform.rotation);
                 shotDelay = shotDelayMemory;
                 if (projectilesArc)
                 {
                     // Covers multi-shot prefabs; each child curves toward the player's side
                     // vertically.
-                    foreach (EnemyProjectileMovement tmp2 in tmp.gameObject.GetComponentsInChildren<EnemyProjectileMovement>())
+                    foreach (EnemyProjectileMovement projectileMovement in newProjectile.GetComponentsInChildren<EnemyProjectileMovement>())
                     {
-                        tmp2.gameObject.GetComponent<EnemyProjectileMovement>().projectileArcs = true;
-                        tmp2.gameObject.GetComponent<EnemyProjectileMovement>().projectileArcsUpward = player.transform.position.y > transform.position.y;
+                        projectileMovement.gameObject.GetComponent<EnemyProjectileMovement>().projectileArcs = true;
+                        projectileMovement.gameObject.GetComponent<EnemyProjectileMovement>().projectileArcsUpward = player.transform.position.y > transform.position.y;
                     }
                 }
                 if (shootTowardPlayer)
@@ -48,12 +48,12 @@ public class EnemyShootingBehaviour : MonoBehaviour
                     // The direction runs from the player to the shooter, as in the boss script.
                     Vector3 diff = gameObject.transform.position - player.gameObject.transform.position;
                     float angle = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
-                    tmp.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
+                    newProjectile.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
                 }
                 // Applied last, so this overrides the aimed rotation when both flags are set.
                 if (shootBehind)
                 {   //  Flip!
-                    tmp.transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);
+                    newProjectile.transform.rotation = Quaternion.AngleAxis(180, Vector3.forward);
                 }
             }
         }

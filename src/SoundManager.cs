@@ -19,18 +19,18 @@ public class SoundManager : MonoBehaviour {
 	public AudioSource PlaySFX(AudioClip sfx,float volume = 1.0f,string name = "")
 	{
 		// A fresh source per call lets sounds overlap.
-		AudioSource temp = gameObject.AddComponent<AudioSource>();
+		AudioSource source = gameObject.AddComponent<AudioSource>();
 
-		temp.outputAudioMixerGroup = SFXMixer;
-		temp.clip = sfx;
-		temp.volume = volume;
-		temp.name = name;
+		source.outputAudioMixerGroup = SFXMixer;
+		source.clip = sfx;
+		source.volume = volume;
+		source.name = name;
 		// Random pitch between half and normal varies repeated sounds.
-		temp.pitch = Random.Range (.5f,1f);
+		source.pitch = Random.Range (.5f,1f);
 			
-		temp.Play();
-		StartCoroutine(StopSound(temp));
-		return temp;
+		source.Play();
+		StartCoroutine(StopSound(source));
+		return source;
 	}
 
 	public IEnumerator StopSound(AudioSource source)
@@ -47,12 +47,12 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	public void StopSound(string name)
 	{
-		List<AudioSource> tempList = new List<AudioSource>();
-		GetComponents(tempList);
-		foreach(AudioSource tempSource in tempList)
+		List<AudioSource> sources = new List<AudioSource>();
+		GetComponents(sources);
+		foreach(AudioSource source in sources)
 		{
-			if(tempSource.name == name)
-				Destroy(tempSource);
+			if(source.name == name)
+				Destroy(source);
 		}
 	}
 
@@ -61,12 +61,12 @@ public class SoundManager : MonoBehaviour {
 	/// </summary>
 	public bool IsPlaying(string name)
 	{
-		List<AudioSource> tempList = new List<AudioSource>();
-		GetComponents(tempList);
-		foreach(AudioSource tempSource in tempList)
+		List<AudioSource> sources = new List<AudioSource>();
+		GetComponents(sources);
+		foreach(AudioSource source in sources)
 		{
-			if(tempSource.name == name)
-				return tempSource.isPlaying;
+			if(source.name == name)
+				return source.isPlaying;
 		}
 		return false;
 	}

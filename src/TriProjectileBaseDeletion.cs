@@ -10,7 +10,7 @@ public class TriProjectileBaseDeletion : MonoBehaviour
     void Update()
     {
         int childrenProjectiles = 0;
-        foreach (EnemyProjectileMovement tmp in gameObject.GetComponentsInChildren<EnemyProjectileMovement>())
+        foreach (EnemyProjectileMovement projectile in gameObject.GetComponentsInChildren<EnemyProjectileMovement>())
         {
             childrenProjectiles++;
         }
