@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on, and the checks the code has for a harmless mistake.
+/// The rules the features rest on, and the checks the code has for a harmless mistake.
 /// </summary>
 public class RuleTests
 {
@@ -15,17 +15,17 @@ public class RuleTests
         foreach ((float value, int state) in new[] { (10f, 0), (30f, 1), (60f, 2), (80f, 3), (-10f, 0), (-30f, -1), (-60f, -2), (-80f, -3) })
         {
             rage.currentRage = value;
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
             Assert.Equal(state, rage.state);
         }
         rage.currentRage = 150;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.Equal(100, rage.currentRage);
         rage.currentRage = -150;
         Play.Frames(.1f);
         Assert.Equal(-100, rage.currentRage);
         rage.currentRage = -30;
-        Play.Frames(.02f, "Fire1");
+        Play.Frames(Time.deltaTime, "Fire1");
         Assert.Equal(-30 - rage.cooling * Time.deltaTime + 3 * rage.rageIncrement, rage.currentRage, 3);
     }
 
@@ -46,7 +46,7 @@ public class RuleTests
         foreach ((float value, int damage) in new[] { (0f, 1), (30f, 2), (60f, 3), (80f, 4) })
         {
             RageManager.instance.currentRage = value;
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
             Assert.All(Play.All<Projectile>(), shot => Assert.Equal(damage, shot.damage));
         }
     }
@@ -57,10 +57,10 @@ public class RuleTests
         foreach ((float score, string ending) in new[] { (5f, "BadEndScene"), (0f, "GoodEndScene"), (-5f, "GoodEndScene") })
         {
             Play.Load("Level");
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
             RageManager.instance.Score = score;
             GameObject.Find("EnemyBody").GetComponent<EnemyStats>().enemyLifepoints = 0;
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
             Assert.Equal(ending, SceneManager.GetActiveScene().name);
         }
         Play.Load("Level");

@@ -7,12 +7,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, through the example's scenes.
+/// One test a feature of the game, through the example's scenes.
 /// </summary>
-public class JobTests
+public class GameplayTests
 {
     [Fact]
-    public void J1_LevelStartsFrozenThenSpawns()
+    public void LevelStartsFrozenThenSpawns()
     {
         Play.Load("Level");
         PlayerController hero = GameObject.Find("Player").GetComponent<PlayerController>();
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_HeroMovesAtItsSpeed()
+    public void HeroMovesAtItsSpeed()
     {
         Play.Load("Level");
         Transform hero = GameObject.Find("Player").transform;
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_ShootingBuildsRageThatDrivesTheHero()
+    public void ShootingBuildsRageThatDrivesTheHero()
     {
         Play.Load("Level");
         RageManager rage = RageManager.instance;
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_HeldFireShootsRightUntilFarFromTheGun()
+    public void HeldFireShootsRightUntilFarFromTheGun()
     {
         Play.Load("Level");
         GunHead gun = GameObject.Find("Gun").GetComponent<GunHead>();
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_EnemiesSpawnAtTheSpawner()
+    public void EnemiesSpawnAtTheSpawner()
     {
         Play.Load("Level");
         Play.Frames(2.1f);
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_EnemiesDriftOrChaseAndLeave()
+    public void EnemiesDriftOrChaseAndLeave()
     {
         Play.Load("Level");
         Play.Frames(2.1f);
@@ -122,17 +122,17 @@ public class JobTests
         for (int frame = 0; frame < 100 && !chaser.isTurningBackToPlayer; frame++)
         {
             x = chaser.transform.position.x;
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
         }
         Assert.True(chaser.isTurningBackToPlayer);
         Assert.True(chaser.transform.position.x > x);
         GameObject.Find("Player").transform.position = chaser.toPlayerDirectioner.position;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.False(chaser.isTurningBackToPlayer);
     }
 
     [Fact]
-    public void J7_EnemiesShootAtTheHero()
+    public void EnemiesShootAtTheHero()
     {
         Play.Load("Level");
         Play.Frames(2.1f);
@@ -165,12 +165,12 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_ShotsHitEnemies()
+    public void ShotsHitEnemies()
     {
         Play.Load("Level");
         Play.Frames(2.1f);
         EnemyStats enemy = Play.Enemy(0, 0).GetComponent<EnemyStats>();
-        Play.Frames(.02f, "Fire1");
+        Play.Frames(Time.deltaTime, "Fire1");
         Projectile shot = Assert.Single(Play.All<Projectile>());
         Play.Frames(.5f);
         Assert.Equal(1, enemy.enemyLifepoints);
@@ -185,12 +185,12 @@ public class JobTests
         Projectile last = Play.All<Projectile>().Last();
         Assert.True(last);
         eliminator.transform.position = last.transform.position;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.False(last);
     }
 
     [Fact]
-    public void J9_HitsTakeLivesUntilTheLevelRestarts()
+    public void HitsTakeLivesUntilTheLevelRestarts()
     {
         Play.Load("Level");
         Play.Frames(2.1f);
@@ -199,7 +199,7 @@ public class JobTests
         GameManager manager = GameManager.instance;
         RageManager.instance.currentRage = 40;
         Play.Enemy(-6, 0).GetComponent<EnemyMovement>().movementSpeed = 0;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.Equal(2, health.currentHealth);
         Assert.Equal(-RageManager.instance.cooling * Time.deltaTime, RageManager.instance.currentRage, 3);
         Assert.Contains(SoundManager.instance.GetComponentsInChildren<AudioSource>(), s => s.clip == hero.GetComponent<PlayerController>().hitSfx);
@@ -222,13 +222,13 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_GameOverButtonsFlashAndWork()
+    public void GameOverButtonsFlashAndWork()
     {
         Play.Load("Level");
         Play.Frames(.1f);
         GameManager manager = GameManager.instance;
         GameObject.Find("Player").GetComponent<HealthManager>().currentHealth = 0;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         manager.gameObject.SendMessage("ActivateGameOverButtons");
         Button restart = GameObject.Find("Restart Button").GetComponent<Button>();
         Assert.False(GameObject.Find("Quit Button").GetComponent<Button>().interactable);
@@ -246,7 +246,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_BossWakesAttacksAndEndsTheLevel()
+    public void BossWakesAttacksAndEndsTheLevel()
     {
         Play.Load("Level");
         GameObject.Find("Player").GetComponent<HealthManager>().currentHealth = 1000;
@@ -267,7 +267,7 @@ public class JobTests
         for (int frame = 0; frame < 7500 && (aimed < shooting.attackIndex0_MaxRepetitions || leftmost > reference2); frame++)
         {
             EnemyBossProjectileMovement[] before = Play.All<EnemyBossProjectileMovement>();
-            Play.Frames(.02f);
+            Play.Frames(Time.deltaTime);
             leftmost = System.Math.Min(leftmost, boss.transform.position.x);
             foreach (EnemyBossProjectileMovement shot in Play.All<EnemyBossProjectileMovement>().Except(before))
             {
@@ -293,29 +293,29 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_BackgroundTilesLeapfrog()
+    public void BackgroundTilesLeapfrog()
     {
         Play.Load("Level");
         GameObject.Find("Background").GetComponent<BackgroundScroll>().scrollSpeed = 1;
         Transform tile1 = GameObject.Find("Background_1").transform;
         Transform tile2 = GameObject.Find("Background_2").transform;
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.Equal(new Vector3(-1, 0), tile1.position);
         Assert.Equal(new Vector3(19, 0), tile2.position);
         Play.Frames(.38f);
         Assert.Equal(new Vector3(20, 0), tile1.position);
         Assert.Equal(new Vector3(1, 0), tile2.position);
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.Equal(new Vector3(19, 0), tile1.position);
         Assert.Equal(new Vector3(0, 0), tile2.position);
     }
 
     [Fact]
-    public void J13_CutscenesAdvanceThenLoadTheLevel()
+    public void CutscenesAdvanceThenLoadTheLevel()
     {
         Play.Load("Intro");
         CutscenesManager cutscenes = Play.All<CutscenesManager>()[0];
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         Assert.Equal(cutscenes.cutscenes[0].cutsceneText, cutscenes.cutsceneText.text);
         Assert.Equal(cutscenes.cutscenes[0].textColor, cutscenes.cutsceneText.color);
         Assert.Same(cutscenes.cutscenes[0].cutsceneImage, cutscenes.cutsceneImage.sprite);
@@ -329,7 +329,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_MenuPlaysOrQuits()
+    public void MenuPlaysOrQuits()
     {
         Play.Load("Menu");
         GameObject.Find("Play").GetComponent<Button>().onClick();
@@ -340,7 +340,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_SoundsPlayOnTheirOwnSources()
+    public void SoundsPlayOnTheirOwnSources()
     {
         Play.Load("Menu");
         SoundManager sound = new GameObject("Sound").AddComponent<SoundManager>();
@@ -358,7 +358,7 @@ public class JobTests
         Assert.True(sound.IsPlaying("a"));
         Assert.False(sound.IsPlaying("c"));
         sound.StopSound("a");
-        Play.Frames(.02f);
+        Play.Frames(Time.deltaTime);
         List<AudioSource> sources = new List<AudioSource>();
         sound.GetComponents(sources);
         Assert.Equal("b", Assert.Single(sources).name);
@@ -368,7 +368,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_StreakCounterShowsTheCountBeforeEachUpdate()
+    public void StreakCounterShowsTheCountBeforeEachUpdate()
     {
         GameObject counter = new GameObject("Streak");
         Animator animator = counter.AddComponent<Animator>();
