@@ -159,6 +159,7 @@ public class PlayerController : MonoBehaviour {
         {
             StartCoroutine(DamageCoroutine(other));
         }
-        isHit = false;
+        else
+            isHit = false;
     }
 }

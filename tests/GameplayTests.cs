@@ -208,7 +208,11 @@ public class GameplayTests
         Assert.True(hero.GetComponent<SpriteRenderer>().enabled);
         Play.Frames(1.8f);
         Assert.Equal(2, health.currentHealth);
-        Play.Frames(2.5f);
+        Play.Frames(.4f);
+        Play.Enemy(-6, 0).GetComponent<EnemyMovement>().movementSpeed = 0;
+        Play.Frames(Time.deltaTime);
+        Assert.Equal(1, health.currentHealth);
+        Play.Frames(2.1f);
         Assert.Equal(0, health.currentHealth);
         Assert.False(hero.GetComponent<PlayerController>().canMove);
         Assert.False(hero.GetComponentInChildren<GunHead>().enabled);
