@@ -148,7 +148,7 @@ public static class Scenes
     {
         GameObject shot = Obj("Boss Shot");
         EnemyBossProjectileMovement movement = shot.AddComponent<EnemyBossProjectileMovement>();
-        movement.projectileSpeed = .1f;
+        movement.projectileSpeed = 5;
         movement.projectileArcs = arcs;
         movement.specific = arcs;
         movement.projectileArcsUpward = false;
@@ -163,7 +163,7 @@ public static class Scenes
         foreach (float y in new[] { -.3f, 0, .3f })
         {
             GameObject shot = Obj("Enemy Shot", 0, 0, triple);
-            shot.AddComponent<EnemyProjectileMovement>().projectileSpeed = .1f;
+            shot.AddComponent<EnemyProjectileMovement>().projectileSpeed = 5;
             Box(Obj("EnemyProjectile", -1, y, shot, "Damage"), .3f, .3f);
         }
 

@@ -25,7 +25,7 @@ public class EnemyProjectileMovement : MonoBehaviour
     void Update()
     {
         //  X and Y Movement
-        Vector3 pos = transform.position + projectileDirection.normalized * projectileSpeed;
+        Vector3 pos = transform.position + projectileDirection.normalized * projectileSpeed * Time.deltaTime;
         transform.position = pos;
         //  Arcs
         if (projectileArcs)

@@ -150,6 +150,7 @@ public class GameplayTests
         shooting.projectilesArc = true;
         Play.Frames(.5f);
         Assert.Equal(0, Vector3.Distance(aim, (shots[1].transform.position - start).normalized), 3);
+        Assert.Equal(shots[1].projectileSpeed * .5f, Vector3.Distance(start, shots[1].transform.position), 3);
         Play.Frames(3.5f);
         Assert.False(shots[1]);
         Play.Frames(.3f);
@@ -290,6 +291,10 @@ public class GameplayTests
         }
         Assert.True(leftmost <= reference2);
         Assert.True(aimed >= shooting.attackIndex0_MaxRepetitions && downward > 0);
+        EnemyBossProjectileMovement last = Play.All<EnemyBossProjectileMovement>().Last();
+        Vector3 from = last.transform.position;
+        Play.Frames(Time.deltaTime);
+        Assert.Equal(last.projectileSpeed * Time.deltaTime, Vector3.Distance(from, last.transform.position), 3);
         shooting.bossLifeTime = 0;
         Play.Frames(.06f);
         Assert.False(boss);
