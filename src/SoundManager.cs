@@ -5,8 +5,8 @@ using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 
 /// <summary>
-/// Plays each sound on its own AudioSource added to this object and removes the source when it
-/// finishes.
+/// Plays each sound on its own AudioSource, on a child object of its own that carries the sound's
+/// name, and removes the source when it finishes.
 /// </summary>
 public class SoundManager : MonoBehaviour {
 	public static SoundManager instance = null;
@@ -19,7 +19,8 @@ public class SoundManager : MonoBehaviour {
 	public AudioSource PlaySFX(AudioClip sfx,float volume = 1.0f,string name = "")
 	{
 		// A fresh source per call lets sounds overlap.
-		AudioSource source = gameObject.AddComponent<AudioSource>();
+		AudioSource source = new GameObject().AddComponent<AudioSource>();
+		source.transform.SetParent(transform);
 
 		source.outputAudioMixerGroup = SFXMixer;
 		source.clip = sfx;
@@ -35,11 +36,12 @@ public class SoundManager : MonoBehaviour {
 
 	public IEnumerator StopSound(AudioSource source)
 	{
-		while(source.isPlaying)
+		while(source != null && source.isPlaying)
 		{
 			yield return new WaitForSeconds(.1f);
 		}
-		Destroy(source);
+		if(source != null)
+			Destroy(source.gameObject);
 	}
 
 	/// <summary>
@@ -48,11 +50,11 @@ public class SoundManager : MonoBehaviour {
 	public void StopSound(string name)
 	{
 		List<AudioSource> sources = new List<AudioSource>();
-		GetComponents(sources);
+		GetComponentsInChildren(sources);
 		foreach(AudioSource source in sources)
 		{
 			if(source.name == name)
-				Destroy(source);
+				Destroy(source.gameObject);
 		}
 	}
 
@@ -62,7 +64,7 @@ public class SoundManager : MonoBehaviour {
 	public bool IsPlaying(string name)
 	{
 		List<AudioSource> sources = new List<AudioSource>();
-		GetComponents(sources);
+		GetComponentsInChildren(sources);
 		foreach(AudioSource source in sources)
 		{
 			if(source.name == name)

@@ -369,10 +369,10 @@ public class GameplayTests
         sound.StopSound("a");
         Play.Frames(Time.deltaTime);
         List<AudioSource> sources = new List<AudioSource>();
-        sound.GetComponents(sources);
+        sound.GetComponentsInChildren(sources);
         Assert.Equal("b", Assert.Single(sources).name);
         Play.Frames(2.1f);
-        sound.GetComponents(sources);
+        sound.GetComponentsInChildren(sources);
         Assert.Empty(sources);
     }
 

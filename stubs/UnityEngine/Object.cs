@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
         static readonly List<Object> doomed = new List<Object>();
 
@@ -115,6 +115,10 @@ namespace UnityEngine
         public Transform transform { get; }
         internal readonly List<Component> components = new List<Component>();
         internal bool inScene = true;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
 
         public GameObject(string name)
         {
@@ -231,12 +235,19 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public void GetComponents<T>(List<T> results) => gameObject.GetComponents(results);
+
+        public void GetComponentsInChildren<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponentsInChildren<T>());
+        }
 
         internal virtual void Cloned()
         {
