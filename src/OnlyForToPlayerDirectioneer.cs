@@ -29,7 +29,7 @@ public class OnlyForToPlayerDirectioneer : MonoBehaviour
             Vector3 diff = gameObject.transform.position - player.gameObject.transform.position;
             // The lerp factor is per frame, not per second: each frame moves 1% of the remaining
             // angle.
-            angle = Mathf.Lerp(angle, Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg, toPlayerTurnSpeedNotTurningBack);
+            angle = Mathf.LerpAngle(angle, Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg, toPlayerTurnSpeedNotTurningBack);
             transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
             // Latched before turning back, so the turn direction stays fixed for that whole turn.
             isOverPlayer = player.gameObject.transform.position.y > gameObject.transform.position.y;

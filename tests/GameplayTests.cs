@@ -129,6 +129,15 @@ public class GameplayTests
         GameObject.Find("Player").transform.position = chaser.toPlayerDirectioner.position;
         Play.Frames(Time.deltaTime);
         Assert.False(chaser.isTurningBackToPlayer);
+
+        // Left of the hero, above then below him: the directioner turns a little, through 180.
+        Transform hero = GameObject.Find("Player").transform;
+        hero.position = new Vector3(5, 0);
+        Transform directioner = Play.Enemy(2, .05f).GetComponentInChildren<OnlyForToPlayerDirectioneer>().transform;
+        Play.Frames(Time.deltaTime);
+        hero.position = new Vector3(5, .2f);
+        Play.Frames(Time.deltaTime);
+        Assert.InRange(directioner.rotation.eulerAngles.z, 177, 180);
     }
 
     [Fact]

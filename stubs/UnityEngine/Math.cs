@@ -96,6 +96,15 @@ namespace UnityEngine
         public const float Rad2Deg = 57.29578f;
 
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
+
+        /// <summary>
+        /// Like Lerp, but goes the short way round, so 170 to -170 passes through 180.
+        /// </summary>
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float turn = ((b - a) % 360 + 540) % 360 - 180;
+            return Lerp(a, a + turn, t);
+        }
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     }
 
