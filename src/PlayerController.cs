@@ -90,7 +90,7 @@ public class PlayerController : MonoBehaviour {
                 break;
             case 3:
                 speed = originalSpeed * 0.5f;
-                rend.color = Color.Lerp(rend.color, (Color.Lerp(originalColor, Color.red, .5f)), .8f);
+                rend.color = Color.Lerp(rend.color, (Color.Lerp(originalColor, Color.red, .8f)), .5f);
 
                 transform.localScale = new Vector3(Mathf.Lerp(transform.localScale.x, originalScale.x * 2f, .5f), Mathf.Lerp(transform.localScale.y, originalScale.y * 2f, .5f), 0);
                 break;

@@ -63,7 +63,7 @@ public class GameplayTests
         PlayerController hero = rage.GetComponent<PlayerController>();
         Assert.Equal(2.5f, hero.speed);
         Assert.Equal(2, hero.transform.localScale.x, 3);
-        Assert.Equal(new Color(1, .5f, .5f).g, hero.GetComponent<SpriteRenderer>().color.g, 3);
+        Assert.Equal(new Color(1, .2f, .2f).g, hero.GetComponent<SpriteRenderer>().color.g, 3);
     }
 
     [Fact]
