@@ -44,9 +44,8 @@ public class CutscenesManager : MonoBehaviour
         {
             if (cutscenes[index].showText)
             {
-                // Color alpha runs from 0 to 1, so 120 is clamped and the background shows fully
-                // opaque.
-                cutsceneTextBackground.color = new Color(cutsceneTextBackground.color.r, cutsceneTextBackground.color.g, cutsceneTextBackground.color.b, 120f);
+                // Color alpha runs from 0 to 1, so 120 of 255 leaves the background translucent.
+                cutsceneTextBackground.color = new Color(cutsceneTextBackground.color.r, cutsceneTextBackground.color.g, cutsceneTextBackground.color.b, 120f / 255f);
             }
             else
             {

@@ -337,7 +337,7 @@ public class GameplayTests
         Assert.Equal(cutscenes.cutscenes[0].cutsceneText, cutscenes.cutsceneText.text);
         Assert.Equal(cutscenes.cutscenes[0].textColor, cutscenes.cutsceneText.color);
         Assert.Same(cutscenes.cutscenes[0].cutsceneImage, cutscenes.cutsceneImage.sprite);
-        Assert.Equal(120, cutscenes.cutsceneTextBackground.color.a);
+        Assert.Equal(120f / 255f, cutscenes.cutsceneTextBackground.color.a);
         Play.Frames(.2f, "Fire1");
         Assert.Equal(cutscenes.cutscenes[1].cutsceneText, cutscenes.cutsceneText.text);
         Play.Frames(4.5f);
