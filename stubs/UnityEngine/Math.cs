@@ -105,6 +105,7 @@ namespace UnityEngine
             float turn = ((b - a) % 360 + 540) % 360 - 180;
             return Lerp(a, a + turn, t);
         }
+
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     }
 
